@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SaveTimelinesActive : MonoBehaviour
+{
+    public GameObject [] m_timelines;
+
+    void Start()
+    {
+        m_timelines[Save.saveNumber].SetActive(true);
+    }
+}
