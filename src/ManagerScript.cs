@@ -28,6 +28,8 @@ public class Save
 	public static int questBonus;
 	public static int tempo;
 	public static float sensitivity = 0.4f;
+	public static float transparency = 1f;
+	public static float distance;
 }
 
 /// <summary>
@@ -104,6 +106,8 @@ public class ManagerScript : MonoBehaviour
 	public bool busterinfinity;
 	public bool busterclique;
 	public bool bustervidaextra;
+	public bool busterautoshot;
+	public bool busterautorun;
 	public float bustertime=30;
 	[HideInInspector]public List<int> busters=new List<int>();
 	public Dictionary<int, int> levelList1 = new Dictionary<int, int>();

@@ -14,7 +14,7 @@ public class Spawner : MonoBehaviour
     /// </summary>
     bool jaFoi;
 
-    Itens_Popup[] itens;
+    public Itens_Popup[] itens;
     private void FixedUpdate()
     {
         // True while any collider on the layer lies within raio.

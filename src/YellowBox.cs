@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class YellowBox : MonoBehaviour
+{
+    public Text text;
+
+    public void Refresh(int valor)
+    {
+        text.text = valor.ToString();
+    }
+}
