@@ -21,6 +21,7 @@ public class ModosDeJogo : MonoBehaviour {
     {
         manager = FindObjectOfType(typeof(ManagerScript)) as ManagerScript;
         anim = GetComponent<Animator>();
+        manager.LoadGeral();
         DefinirTextos();
     }
 	public void PlayGame ()

@@ -38,6 +38,8 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type)
             => Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static T[] FindObjectsOfType<T>() where T : Object
+            => Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
@@ -87,7 +89,7 @@ namespace UnityEngine
             var found = new List<T>();
             void Walk(GameObject g)
             {
-                if (!g.activeInHierarchy && g != this) return;
+                if (!g.activeInHierarchy) return;
                 found.AddRange(g.components.Where(c => !c.destroyed).OfType<T>());
                 foreach (Transform child in g.transform.children.ToList()) Walk(child.gameObject);
             }

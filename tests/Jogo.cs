@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a fresh run: no objects, the game's static state as at launch, a save folder
+/// of its own and a fixed random seed; scenes come from the example's builders.
+/// </summary>
+public abstract class Jogo : IDisposable
+{
+    protected readonly string pasta = Path.Combine(Path.GetTempPath(), "platformer-tests", Guid.NewGuid().ToString("N"));
+
+    protected Jogo()
+    {
+        Engine.Reset();
+        foreach (Type t in new[] { typeof(Save), typeof(Buy), typeof(SaveQuests), typeof(DashDelay), typeof(Purchaser) })
+            t.TypeInitializer?.Invoke(null, null);
+        AudioManager.instance = null;
+        Objetivos.instance = null;
+        Directory.CreateDirectory(pasta);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", pasta);
+        UnityEngine.Random.InitState(1);
+        Scenes.Hook();
+    }
+
+    protected static void Carregar(string cena)
+    {
+        SceneManager.LoadScene(cena);
+        Host.Step(2);
+    }
+
+    protected static T Get<T>(string nome) where T : Component => Scenes.Get<T>(nome);
+
+    protected static void Press(string button)
+    {
+        Input.SetButton(button, true);
+        Host.Step();
+        Input.SetButton(button, false);
+        Host.Step();
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Engine.Errors);
+        Engine.Reset();
+        Directory.Delete(pasta, true);
+    }
+}
