@@ -17,14 +17,28 @@ public abstract class Jogo : IDisposable
     protected Jogo()
     {
         Engine.Reset();
-        foreach (Type t in new[] { typeof(Save), typeof(Buy), typeof(SaveQuests), typeof(DashDelay), typeof(Purchaser) })
-            t.TypeInitializer?.Invoke(null, null);
-        AudioManager.instance = null;
-        Objetivos.instance = null;
+        NovaExecucao();
         Directory.CreateDirectory(pasta);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", pasta);
         UnityEngine.Random.InitState(1);
         Scenes.Hook();
+    }
+
+    static System.Collections.Generic.List<(System.Reflection.FieldInfo campo, object valor)> inicial;
+
+    /// <summary>The game's static state as at launch: each static field's first value, collections anew.</summary>
+    protected static void NovaExecucao()
+    {
+        if (inicial == null)
+        {
+            inicial = new System.Collections.Generic.List<(System.Reflection.FieldInfo, object)>();
+            foreach (Type t in new[] { typeof(Save), typeof(Buy), typeof(SaveQuests), typeof(DashDelay), typeof(Purchaser),
+                typeof(AudioManager), typeof(Objetivos), typeof(AndroidComandos), typeof(ManagerScript) })
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !f.IsInitOnly) inicial.Add((f, f.GetValue(null)));
+        }
+        foreach (var (campo, valor) in inicial)
+            campo.SetValue(null, valor is System.Collections.ICollection ? Activator.CreateInstance(valor.GetType()) : valor);
     }
 
     protected static void Carregar(string cena)

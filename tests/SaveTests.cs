@@ -22,8 +22,7 @@ public class SaveTests : Jogo
 
         // A new run: static state as at launch, the same save folder.
         Engine.Reset();
-        foreach (var t in new[] { typeof(Save), typeof(Buy), typeof(SaveQuests) }) t.TypeInitializer.Invoke(null, null);
-        Objetivos.instance = null;
+        NovaExecucao();
         Carregar("StartMenu");
         manager = Get<ManagerScript>("GameManager");
 
