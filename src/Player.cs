@@ -168,6 +168,10 @@ public class Player : MonoBehaviour {
         if (!estaVivo)
             return;
 
+        //Atira sozinho no alvo com o buster online de tiro automático.
+        if (manager.busterautoshot && selectedTarget != null && atirar)
+            Fire();
+
         //Realiza os tiros quando ativadas as mecanicas
         if (manager.busterclique || manager.clique) {
 
@@ -475,6 +479,10 @@ public class Player : MonoBehaviour {
             }
 
         }
+
+        //Anda sozinho para a direita com o buster online de corrida automática.
+        if (manager.busterautorun && axis == 0)
+            axis = 1;
 
         //Diminui a velocidade em 2 na água
         if (estaNaAgua)
