@@ -58,6 +58,8 @@ public class Plugue : MonoBehaviour {
         target.gameObject.GetComponentInChildren<SpriteRenderer>().enabled = true;
         spring.enabled = false;
         spring.enableCollision = false;
+        // Stops this frame's Update from turning the spring back on before the destroy.
+        enabled = false;
         Object.Destroy(gameObject);
     }
 }
