@@ -57,6 +57,29 @@ public abstract class Jogo : IDisposable
         Host.Step();
     }
 
+    /// <summary>Builds an object as a scene would: fields set before Awake.</summary>
+    protected static GameObject Novo(string nome, float x, float y, string tag, Action<GameObject> montar, params Type[] tipos)
+    {
+        GameObject go = null;
+        Engine.Build(() =>
+        {
+            go = new GameObject(nome, tipos) { tag = tag };
+            go.transform.position = new Vector3(x, y, 0);
+            montar?.Invoke(go);
+        });
+        return go;
+    }
+
+    protected static Bullet Bala(float dano, string tipo = "Ice")
+    {
+        var b = Novo("Bala", 0, 0, "Bullet", null, typeof(BoxCollider2D), typeof(Bullet)).GetComponent<Bullet>();
+        b.damage = dano;
+        b.type = tipo;
+        return b;
+    }
+
+    protected static int Quantos<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectsOfType<T>().Length;
+
     public void Dispose()
     {
         Assert.Empty(Engine.Errors);
