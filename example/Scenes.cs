@@ -238,7 +238,7 @@ public static class Scenes
         Rigidbody2D coin = Drop("Moeda", false, false), heartDrop = Drop("Coracao", true, false), orbDrop = Drop("Orb", false, true);
         GameObject plugPrefab = Prefab("Plugue", "Untagged", typeof(Animator), typeof(LineRenderer), typeof(Plugue));
         Rigidbody2D fones = Prefab("Fones", "Untagged", typeof(Rigidbody2D)).GetComponent<Rigidbody2D>();
-        Rigidbody2D capsule = Prefab("Capsula", "Item", typeof(Rigidbody2D), typeof(Capsule)).GetComponent<Rigidbody2D>();
+        Rigidbody2D capsule = Prefab("Capsula", "Item", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Capsule)).GetComponent<Rigidbody2D>();
 
         // HUD.
         With<MoedasBox>("MoedasBox").text = Texto("MoedasTexto");
