@@ -4,14 +4,6 @@ using Xunit;
 
 public class AttackTests : Jogo
 {
-    Player player;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        player = Get<Player>("Player");
-    }
-
     [Fact]
     public void ShootersFireWhenThePlayerIsNearAfterTheirChargeButNotFrozen()
     {

@@ -5,16 +5,6 @@ using Xunit;
 
 public class EnemyTests : Jogo
 {
-    ManagerScript manager;
-    Player player;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        manager = Get<ManagerScript>("GameManager");
-        player = Get<Player>("Player");
-    }
-
     [Fact]
     public void BulletsLowerTheEnemysLifeAndItsDeathDropsCountsAndRecords()
     {

@@ -47,6 +47,17 @@ public abstract class Jogo : IDisposable
         Host.Step(2);
     }
 
+    protected Player player;
+    protected ManagerScript manager;
+
+    /// <summary>Loads "Fase 1" and takes its player and manager.</summary>
+    protected void Fase()
+    {
+        Carregar("Fase 1");
+        player = Get<Player>("Player");
+        manager = Get<ManagerScript>("GameManager");
+    }
+
     protected static T Get<T>(string nome) where T : Component => Scenes.Get<T>(nome);
 
     protected static void Press(string button)

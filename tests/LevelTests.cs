@@ -6,16 +6,6 @@ using Xunit;
 
 public class LevelTests : Jogo
 {
-    Player player;
-    ManagerScript manager;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        player = Get<Player>("Player");
-        manager = Get<ManagerScript>("GameManager");
-    }
-
     static Collider2D Zona(string nome, string tag) => Novo(nome, 0, 0, tag, null, typeof(BoxCollider2D)).GetComponent<Collider2D>();
 
     [Fact]

@@ -5,16 +5,6 @@ using Xunit;
 
 public class LifeTests : Jogo
 {
-    Player player;
-    ManagerScript manager;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        player = Get<Player>("Player");
-        manager = Get<ManagerScript>("GameManager");
-    }
-
     static Collider2D Zona(string tag) => Novo(tag, 0, 0, tag, null, typeof(BoxCollider2D)).GetComponent<Collider2D>();
     static Moedas Drop(string nome) => Object.Instantiate(Get<Enemy_Popup>("Ugreman").itens[0].item.gameObject).GetComponent<Moedas>();
 

@@ -4,17 +4,7 @@ using Xunit;
 
 public class PlayerTests : Jogo
 {
-    Player player;
-    Rigidbody2D corpo;
-    ManagerScript manager;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        player = Get<Player>("Player");
-        corpo = player.GetComponent<Rigidbody2D>();
-        manager = Get<ManagerScript>("GameManager");
-    }
+    Rigidbody2D corpo => player.GetComponent<Rigidbody2D>();
 
     static Collider2D Zona(string tag, float x = 0, float y = 0)
     {

@@ -4,14 +4,6 @@ using Xunit;
 
 public class TriggerTests : Jogo
 {
-    Player player;
-
-    void Fase()
-    {
-        Carregar("Fase 1");
-        player = Get<Player>("Player");
-    }
-
     static GameObject Solto(string nome, bool ativo = true)
     {
         var go = new GameObject(nome);
