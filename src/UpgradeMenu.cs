@@ -30,9 +30,10 @@ public class UpgradeMenu : MonoBehaviour
     public void ReplaceList(int index)
     {
         lista = index;
+        Dictionary<int, int> niveis = Levels();
         for (int i = 0; i < prices.Length; i++)
         {
-            prices[i].level = Levels().ContainsKey(i) ? Levels()[i] : 0;
+            prices[i].level = niveis.ContainsKey(i) ? niveis[i] : 0;
             prices[i].RefreshItem();
         }
     }
