@@ -380,14 +380,14 @@ public static class Scenes
         life.dieEffect = dieEffect;
 
         GameObject checkpoint = Obj("CheckPoint", 10, 1);
-        checkpoint.AddComponent<BoxCollider2D>().isTrigger = true;
+        checkpoint.AddComponent<BoxCollider2D>();
         checkpoint.AddComponent<ID>().number = "CheckPoint1";
         checkpoint.AddComponent<CheckPoint>();
 
         Animator concluida = Panel("FaseConcluida");
         concluida.gameObject.AddComponent<FaseConcluida>();
         GameObject saida = Obj("Saida", 15, 1);
-        saida.AddComponent<BoxCollider2D>().isTrigger = true;
+        saida.AddComponent<BoxCollider2D>();
         var next = saida.AddComponent<NextScene>();
         next.scene = "Fase 2";
         next.faseConcluida = concluida.GetComponent<FaseConcluida>();

@@ -71,8 +71,6 @@ namespace UnityEngine
             active = value;
             if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
         }
-        public bool CompareTag(string t) => tag == t;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
@@ -132,7 +130,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-        public bool CompareTag(string t) => gameObject.tag == t;
         internal virtual void Activated() { }
     }
 
@@ -185,7 +182,6 @@ namespace UnityEngine
 
         /// <summary>Calls the named method after the delay, in scaled time.</summary>
         public void Invoke(string methodName, float time) => invokes.Add((methodName, time));
-        public void CancelInvoke() => invokes.Clear();
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var c = new Coroutine { owner = this, startedFrame = Time.frameCount };
@@ -195,7 +191,6 @@ namespace UnityEngine
             return c;
         }
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component
@@ -208,8 +203,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         /// <summary>Keeps the world position and angle, as Unity's default does.</summary>
         public void SetParent(Transform newParent)
@@ -247,7 +240,6 @@ namespace UnityEngine
         static float Normalize(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
 
         public Quaternion rotation { get => Quaternion.Euler(0, 0, WorldAngle); set => WorldAngle = value.eulerAngles.z; }
-        public Quaternion localRotation { get => Quaternion.Euler(0, 0, Normalize(angle)); set => angle = Normalize(value.eulerAngles.z); }
         public Vector3 eulerAngles { get => new Vector3(0, 0, WorldAngle); set => WorldAngle = value.z; }
         public Vector3 localEulerAngles { get => new Vector3(0, 0, Normalize(angle)); set => angle = Normalize(value.z); }
         public Vector3 right
@@ -471,7 +463,7 @@ namespace UnityEngine
         }
 
         /// <summary>Removes the object (and a GameObject's children) at once.</summary>
-        public static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             if (obj is null || obj.destroyed) return;
             if (obj is GameObject go)

@@ -57,7 +57,6 @@ namespace UnityEngine
     {
         readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions.TryGetValue(index, out Vector3 v) ? v : Vector3.zero;
     }
 
     /// <summary>Editor drawing only: nothing is drawn.</summary>

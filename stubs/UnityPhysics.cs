@@ -11,7 +11,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         internal virtual bool Meets(Vector2 point, float radius) => ((Vector2)transform.position - point).magnitude <= radius;
     }
 
@@ -58,7 +57,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float mass = 1f;
-        public float gravityScale = 1f;
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
             velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.deltaTime;
