@@ -108,7 +108,6 @@ public static class Scenes
         objetivosMenu.premio = premio.gameObject.AddComponent<Premio>();
         objetivosMenu.premio.text = Texto("PremioTexto", premio.transform);
         pause.objetivos = objetivosMenu;
-        With<Menu>("Menu").pause = pause;
         return pause;
     }
 
@@ -257,7 +256,7 @@ public static class Scenes
 
         // The manager comes after the HUD boxes, whose Start it relies on.
         Comum();
-        Pausa();
+        With<Menu>("Menu").pause = Pausa();
 
         var shotBox = With<ShotBox>("ShotBox");
         shotBox.shots = new[]

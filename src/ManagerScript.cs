@@ -272,11 +272,13 @@ public class ManagerScript : MonoBehaviour
 		file.Close();
 	}
 	/// <summary>
-	/// Restores the file into the static classes and then into this instance; with no file only the
-	/// phase resets.
+	/// Restores the file into the static classes and then into this instance; with no file the
+	/// launch values (a new PlayerData's) are restored, phase "Fase 1".
 	/// </summary>
 	public void LoadGeral()
 	{
+		PlayerData data = new PlayerData();
+		data.fase = "Fase 1";
 		if (File.Exists(filePath))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
@@ -284,9 +286,17 @@ public class ManagerScript : MonoBehaviour
 			// throws.
 			bf.Binder = new SaveDataBinder();
 			FileStream file = File.Open(filePath, FileMode.Open);
-			PlayerData data = (PlayerData)bf.Deserialize(file);
-			file.Close();
-			
+			try
+			{
+				data = (PlayerData)bf.Deserialize(file);
+			}
+			finally
+			{
+				file.Close();
+			}
+		}
+		// Applies the file's values, or the launch values when there is no file.
+		{
 			Save.fase=data.fase;
 			Save.moedas=data.moedas;
 			Save.bonus=data.bonus;
@@ -364,10 +374,6 @@ public class ManagerScript : MonoBehaviour
 			}
 			// Copies the freshly loaded static state into this instance.
 			CarregarDados();
-		}
-		else
-		{
-			Save.fase="Fase 1";
 		}
 	}
 	public void DeleteSave()
@@ -711,7 +717,7 @@ public class ManagerScript : MonoBehaviour
 internal class PlayerData
 {
     public string fase;
-	public int maxVida;
+	public int maxVida = 3;
 	public  int moedas;
 	public int bonus;
 	public int rubi;

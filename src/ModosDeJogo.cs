@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
@@ -16,12 +17,25 @@ public class ModosDeJogo : MonoBehaviour {
     public Image imagem;
     public Sprite[] imagens;
     private ManagerScript manager;
+    private static bool carregado;
 
     void Start()
     {
         manager = FindObjectOfType(typeof(ManagerScript)) as ManagerScript;
         anim = GetComponent<Animator>();
-        manager.LoadGeral();
+        // The file is read at the first menu of a launch; later menus keep the static values.
+        if (!carregado)
+        {
+            carregado = true;
+            try
+            {
+                manager.LoadGeral();
+            }
+            catch (SerializationException)
+            {
+                Debug.Log("O save foi recusado.");
+            }
+        }
         DefinirTextos();
     }
 	public void PlayGame ()

@@ -97,6 +97,7 @@ public class PauseMenu : MonoBehaviour
             {
                 //deleta os modos de jogos
                 FindObjectOfType<ModosDeJogo>().DefinirTextos();
+                FindObjectOfType<MoedasBox>().Refresh(manager.moedas);
             }
             catch
             {
@@ -105,6 +106,8 @@ public class PauseMenu : MonoBehaviour
         }
         else
         {
+            // The menu keeps the static values, so they are zeroed here too.
+            manager.LoadGeral();
             manager.ResetDestroyables();
             SceneManager.LoadScene("StartMenu");
             Time.timeScale = 1f;

@@ -33,7 +33,7 @@ public abstract class Jogo : IDisposable
         {
             inicial = new System.Collections.Generic.List<(System.Reflection.FieldInfo, object)>();
             foreach (Type t in new[] { typeof(Save), typeof(Buy), typeof(SaveQuests), typeof(DashDelay), typeof(Purchaser),
-                typeof(AudioManager), typeof(Objetivos), typeof(AndroidComandos), typeof(ManagerScript) })
+                typeof(AudioManager), typeof(Objetivos), typeof(AndroidComandos), typeof(ManagerScript), typeof(ModosDeJogo) })
                 foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
                     if (!f.IsLiteral && !f.IsInitOnly) inicial.Add((f, f.GetValue(null)));
         }

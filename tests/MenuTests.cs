@@ -14,6 +14,7 @@ public class MenuTests : Jogo
         Host.Step();
         Assert.True(Scenes.Get("Confirmar").activeSelf);
         Assert.True(Get<Animator>("Confirmar").GetBool("Open"));
+        Assert.Equal(1, Time.timeScale);
 
         Get<MainMenu>("MainMenu").QuitGame();
         Assert.True(Application.quitRequested);
@@ -69,28 +70,47 @@ public class MenuTests : Jogo
     }
 
     [Fact]
-    public void DeleteFileInTheMenuRemovesTheSaveAndShowsTheFirstPhase()
+    public void DeleteFileInTheMenuRemovesTheSaveAndResetsTheProgress()
     {
         Carregar("StartMenu");
         Save.fase = "Fase 4";
         var manager = Get<ManagerScript>("GameManager");
+        manager.AddMoedas(215);
+        manager.maxBalas = 15;
+        manager.AddBuster(1);
+        SaveQuests.QuestAdd("Jump", 3);
+        manager.SalvarDados();
         manager.SaveGeral();
-        var pause = Object.FindObjectOfType<Menu>().pause;
-        pause.DeleteFile();
+        Get<PauseMenu>("PauseMenu").DeleteFile();
         Assert.False(System.IO.File.Exists(manager.filePath));
         Assert.Equal("Fase 1", Get<Text>("Titulo").text);
+        Assert.Equal("0", Get<Text>("MoedasTexto").text);
+        Assert.Equal(3, manager.maxVida);
+
+        Get<ModosDeJogo>("ModosDeJogo").PlayGame();
+        Assert.Equal(0, Save.moedas);
+        Assert.Equal(12, Buy.maxBalas);
+        Assert.Empty(Buy.busters);
+        Assert.Empty(SaveQuests.valores);
     }
 
     [Fact]
-    public void DeleteFileInALevelResetsTheCheckpointAndGoesToTheMenu()
+    public void DeleteFileInALevelResetsTheProgressAndGoesToTheMenu()
     {
+        Carregar("StartMenu");
         Carregar("Fase 1");
         Save.restartPoint = new Vector3(10, 1, 0);
         Save.destroyables.Add("Ugreman1");
-        Object.FindObjectOfType<Menu>().pause.DeleteFile();
+        Save.fase = "Fase 3";
+        Get<ManagerScript>("GameManager").AddMoedas(40);
+        Get<ManagerScript>("GameManager").SalvarDados();
+        Get<PauseMenu>("PauseMenu").DeleteFile();
+        Host.Step(2);
         Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(Vector3.zero, Save.restartPoint);
         Assert.Empty(Save.destroyables);
+        Assert.Equal(0, Get<ManagerScript>("GameManager").moedas);
+        Assert.Equal("Fase 1", Get<Text>("Titulo").text);
     }
 
     [Fact]
@@ -124,7 +144,7 @@ public class MenuTests : Jogo
         pause.Sair();
         Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Time.timeScale);
-        Object.FindObjectOfType<Menu>().pause.Sair();
+        Get<PauseMenu>("PauseMenu").Sair();
         Assert.True(Application.quitRequested);
     }
 

@@ -35,12 +35,40 @@ public class SaveTests : Jogo
     }
 
     [Fact]
-    public void AFileHoldingAnotherTypeIsRefused()
+    public void AFileHoldingAnotherTypeIsRefusedAndTheMenuStillPlays()
     {
         Carregar("StartMenu");
         var manager = Get<ManagerScript>("GameManager");
         using (FileStream file = File.Create(manager.filePath))
             new BinaryFormatter().Serialize(file, new System.Collections.ArrayList { 1 });
         Assert.Throws<SerializationException>(() => manager.LoadGeral());
+
+        // A new run meets the refused file.
+        Engine.Reset();
+        NovaExecucao();
+        Carregar("StartMenu");
+        Assert.Equal("Fase 1", Get<UnityEngine.UI.Text>("Titulo").text);
+        Get<ModosDeJogo>("ModosDeJogo").PlayGame();
+        Assert.Equal("Fase 1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Get<ManagerScript>("GameManager").LoadGeral();
+    }
+
+    [Fact]
+    public void LeavingALevelForTheMenuKeepsItsPrizeWithoutReadingTheFileAgain()
+    {
+        Carregar("StartMenu");
+        Get<ModosDeJogo>("ModosDeJogo").PlayGame();
+        Host.Step(2);
+        var manager = Get<ManagerScript>("GameManager");
+        SaveQuests.QuestAdd("Jump", 5);
+        var pause = Get<PauseMenu>("PauseMenu");
+        pause.Pause();
+        Get<ObjetivosMenu>("ObjetivosMenu").Click(0);
+        int moedas = manager.moedas;
+        pause.Sair();
+        Host.Step(2);
+
+        Assert.Equal(moedas, Get<ManagerScript>("GameManager").moedas);
+        Assert.Equal(new[] { 0 }, SaveQuests.concluidas);
     }
 }

@@ -93,6 +93,7 @@ public class ShopTests : Jogo
     [Fact]
     public void TabsSwitchTheListOfLevels()
     {
+        Carregar("StartMenu");
         Buy.levelList1[0] = 2;
         Buy.levelList2[0] = 1;
         Carregar("StartMenu");
