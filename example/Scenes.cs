@@ -199,6 +199,7 @@ public static class Scenes
             Item("DashCooldown", new[] { 200, 800 }, e => e.dashcooldown = true),
             Item("Coracao", new[] { 3 }, e => e.heart = true),
             Item("Infinity", new[] { 150 }, e => e.buster = 1),
+            Item("Ima", new[] { 300 }, e => e.collect = true),
         };
         Selection Aba(string name)
         {

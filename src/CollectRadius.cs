@@ -7,6 +7,8 @@ public class CollectRadius : MonoBehaviour
     void Start()
     {
         m_collider = GetComponent<CircleCollider2D>();
+        // The magnet is bought in the menu's shop.
+        Definir(Buy.radiuscollect);
     }
 
     /// <summary>

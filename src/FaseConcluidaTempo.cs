@@ -24,8 +24,7 @@ public class FaseConcluidaTempo : MonoBehaviour
         {
             Save.tempo = time;
         }
-        ManagerScript manager = FindObjectOfType<ManagerScript>();
-        manager.SalvarDados();
-        manager.SaveGeral();
+        // Save.tempo is in Save already; the dead run's life stays out of the restart.
+        FindObjectOfType<ManagerScript>().SaveGeral();
     }
 }

@@ -35,6 +35,7 @@ public class UpgradeMenu : MonoBehaviour
         {
             prices[i].level = niveis.ContainsKey(i) ? niveis[i] : 0;
             prices[i].RefreshItem();
+            prices[i].button.enabled = prices[i].price.text != "Max";
         }
     }
 

@@ -36,12 +36,13 @@ namespace GooglePlayGames
     public class PlayGamesPlatform
     {
         public static bool DebugLogEnabled;
-        public static PlayGamesPlatform Instance { get; private set; } = new PlayGamesPlatform();
+        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
         internal readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
         internal readonly Dictionary<string, int> increments = new Dictionary<string, int>();
         internal readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
-        public static void InitializeInstance(PlayGamesClientConfiguration configuration) => Instance = new PlayGamesPlatform();
+        // The platform keeps what it was given for the whole run.
+        public static void InitializeInstance(PlayGamesClientConfiguration configuration) { }
         public static PlayGamesPlatform Activate() { UnityEngine.Social.Active = Instance; return Instance; }
 
         public int GetSteps(string achievementId) => increments.TryGetValue(achievementId, out int s) ? s : 0;

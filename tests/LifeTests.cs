@@ -53,6 +53,8 @@ public class LifeTests : Jogo
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("Fase 1", SceneManager.GetActiveScene().name);
         Assert.True(Get<Player>("Player") != player);
+        Host.Step();
+        Assert.Equal(3, Get<ManagerScript>("GameManager").currentVida);
     }
 
     [Fact]
@@ -85,8 +87,6 @@ public class LifeTests : Jogo
         Assert.InRange(manager.bonus, 10, 12);
         Assert.Equal(manager.bonus + "%", Get<TMPro.TextMeshProUGUI>("BonusTexto").text);
 
-        manager.CollectRadiusDefine(1.5f);
-        Assert.Equal(3, Get<CircleCollider2D>("Collect").radius);
 
         var capsula = Object.Instantiate(player.capsule);
         Host.Touch(player, capsula);
@@ -94,6 +94,18 @@ public class LifeTests : Jogo
         AudioManager.instance.Stop("Capsule");
         Host.Touch(player, capsula);
         Assert.False(AudioManager.instance.Playing("Capsule"));
+    }
+
+    [Fact]
+    public void TheMagnetBoughtInTheMenuWidensTheRadiusInTheLevel()
+    {
+        Carregar("StartMenu");
+        Get<ManagerScript>("GameManager").moedas = 300;
+        Get<Price>("Ima").Click();
+        Get<UpgradeMenu>("Loja").Comprar();
+        Get<ModosDeJogo>("ModosDeJogo").PlayGame();
+        Host.Step(2);
+        Assert.Equal(3, Get<CircleCollider2D>("Collect").radius);
     }
 
     [Fact]

@@ -95,12 +95,15 @@ public class ShopTests : Jogo
     {
         Carregar("StartMenu");
         Buy.levelList1[0] = 2;
+        Buy.levelList1[1] = 2;
         Buy.levelList2[0] = 1;
         Carregar("StartMenu");
         Assert.Equal(2, Get<Price>("MaxBalas").level);
+        Assert.False(Get<Button>("DashCooldown").enabled);
         Get<Selection>("Movimento").Click(1);
         Assert.Equal(1, Get<Price>("MaxBalas").level);
         Assert.Equal("200", Get<Text>("DashCooldownPreco").text);
+        Assert.True(Get<Button>("DashCooldown").enabled);
         Assert.True(Get<Animator>("Movimento").GetBool("Click"));
     }
 
@@ -172,9 +175,13 @@ public class ShopTests : Jogo
     {
         Carregar("StartMenu");
         Assert.True(Social.localUser.authenticated);
+        int passos = GooglePlayGames.PlayGamesPlatform.Instance.GetSteps("ACHIEVEMENT_ID_PLACEHOLDER");
         Get<ManagerScript>("GameManager").AddMoedas(40);
-        Assert.Equal(40, GooglePlayGames.PlayGamesPlatform.Instance.GetSteps("ACHIEVEMENT_ID_PLACEHOLDER"));
         PlayServices.PostScore(321, "LEADERBOARD_ID");
+        // The service keeps them when the menu loads again.
+        Carregar("Fase 1");
+        Carregar("StartMenu");
+        Assert.Equal(passos + 40, GooglePlayGames.PlayGamesPlatform.Instance.GetSteps("ACHIEVEMENT_ID_PLACEHOLDER"));
         Assert.Equal(321, PlayServices.GetPlayerScore("LEADERBOARD_ID"));
         PlayServices.UnlockAchievement("conquista");
         Assert.Equal(100, GooglePlayGames.PlayGamesPlatform.Instance.GetProgress("conquista"));
