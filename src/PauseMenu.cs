@@ -92,7 +92,6 @@ public class PauseMenu : MonoBehaviour
             // In the menu, the manager reloads data after deleting so the screen shows zeroed
             // values.
             manager.LoadGeral();
-            manager.CarregarDados();
             try
             {
                 //deleta os modos de jogos
