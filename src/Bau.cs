@@ -29,8 +29,8 @@ public class Bau : MonoBehaviour
     {
         if (col.tag == "Bullet")
         {
-            // While life is above 1 a hit only subtracts damage; a hit arriving at 1 or below
-            // opens the chest instead.
+            // While life is above 1 a hit subtracts damage, and opens the chest if that takes life
+            // to 0 or below; a hit arriving at 1 or below opens the chest instead.
             if(life > 1)
                 TakeDamage(col.GetComponent<Bullet>().damage);
             else
@@ -41,6 +41,7 @@ public class Bau : MonoBehaviour
     void TakeDamage(float damage)
     {
         life -= damage;
+        if(life <= 0) Die();
     }
 
     void Die()

@@ -39,13 +39,14 @@ public class Enemies : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D col) {
         if (col.tag == "Bullet") {
             // At vidas 1 or below, the next bullet kills without applying damage. A hit that takes
-            // vidas to 0 kills only on the following bullet.
+            // vidas to 0 or below kills at once.
             if (vidas > 1) {
                 // deuDano marks the bullet as spent, so one bullet damages only once.
                 if (!col.GetComponent<Bullet>().deuDano) {
                     col.GetComponent<Bullet>().deuDano = true;
                     TakeDamage(col.GetComponent<Bullet>().damage);
                     TakeEffect(col.GetComponent<Bullet>().type);
+                    if (vidas <= 0) Die();
                 }
             }
             else {

@@ -34,6 +34,7 @@ public class Enemy : MonoBehaviour {
     public GameObject iceEffect;
 
     float velocityAdd;
+    bool die;
 
     // Use this for initialization
     void Awake() {
@@ -92,6 +93,7 @@ public class Enemy : MonoBehaviour {
                     col.GetComponent<Bullet>().deuDano = true;
                     TakeDamage(col.GetComponent<Bullet>().damage);
                     TakeEffect(col.GetComponent<Bullet>().type);
+                    if (vidas <= 0) Die();
                 }
             }
             else {
@@ -100,6 +102,10 @@ public class Enemy : MonoBehaviour {
         }
     }
     private void Die() {
+        // Destroy is deferred to the end of the frame, so a second hit in the same frame must not
+        // drop the coins again.
+        if (die) return;
+        die = true;
         Instantiate(dieEffect, gameObject.transform.position, Quaternion.identity);
 
         SpawnerItem(moeda, 3);

@@ -13,6 +13,7 @@ public class Target : MonoBehaviour
 
     ManagerScript manager;
     ID id;
+    bool die;
 
     public string tipo = "Alvo";
 
@@ -44,10 +45,14 @@ public class Target : MonoBehaviour
         }
 
         life -= damage;
+        if(life <= 0) Die();
     }
 
     void Die()
     {
+        // Destroy waits for the end of the frame; a second hit in the same frame must not count again.
+        if(die) return;
+        die = true;
         Instantiate(dieEffect, gameObject.transform.position, Quaternion.identity);
 
         if(id != null) manager.AddObjectToDestroyables( id.number );

@@ -139,9 +139,7 @@ public class EnemyTests : Jogo
             e.vidas = 2;
         }, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Enemy)).GetComponent<Enemy>();
         Host.Touch(walker, Bala(0.6f));
-        Host.Touch(walker, Bala(0.6f));
-        Assert.True(walker != null);
-        Host.Touch(walker, Bala(0.6f));
+        Host.Touch(walker, Bala(1.5f));
         Host.Step();
         Assert.True(walker == null);
         Assert.Equal(5, Quantos<Moedas>());

@@ -101,8 +101,7 @@ public class LevelTests : Jogo
             b.gatinho = gatinho;
         }, typeof(Animator), typeof(Bau)).GetComponent<Bau>();
         Host.Step();
-        Host.Hit(bau, Bala(1.5f));
-        Host.Hit(bau, Bala(1));
+        Host.Hit(bau, Bala(2));
         Assert.True(bau.GetComponent<Animator>().GetBool("Open"));
         Host.Step(151);
         Assert.Equal(0, Time.timeScale);
