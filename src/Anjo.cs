@@ -14,10 +14,10 @@ public class Anjo : MonoBehaviour
 	{
         // velocity keeps SmoothDamp state between steps; delayX and delayY are the smoothing
         // times.
-        float PosX = Mathf.SmoothDamp(transform.position.x, player.position.x, ref velocity.x, delayX);
-        float PosY = Mathf.SmoothDamp(transform.position.y, player.position.y, ref velocity.y, delayY);
+        float PosX = Mathf.SmoothDamp(transform.position.x, player.position.x + positionX, ref velocity.x, delayX);
+        float PosY = Mathf.SmoothDamp(transform.position.y, player.position.y + positionY, ref velocity.y, delayY);
 
-        transform.position = new Vector3(PosX + positionX, PosY + positionY, transform.position.z);
+        transform.position = new Vector3(PosX, PosY, transform.position.z);
         // Negates the player's x scale, so this sprite faces opposite to the player's scale sign.
         transform.localScale = new Vector2(-player.localScale.x, transform.localScale.y);
 	}

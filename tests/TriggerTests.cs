@@ -126,7 +126,7 @@ public class TriggerTests : Jogo
         var roda = Novo("Roda", 0, 0, "Untagged", g => { g.GetComponent<RotateSmooth>().target = player.transform; g.GetComponent<RotateSmooth>().follow = lent; }, typeof(RotateSmooth));
         Input.SetAxis("Horizontal", 1);
         Host.Step(100);
-        Assert.True(anjo.transform.position.y > 2.5f);
+        Assert.Equal(player.transform.position.y + 2, anjo.transform.position.y, 1);
         Assert.Equal(-1, anjo.transform.localScale.x);
         Assert.Equal(90, orelha.transform.localEulerAngles.z, 0);
         Assert.InRange(braco.transform.eulerAngles.z, 330, 350);
