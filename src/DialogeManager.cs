@@ -24,8 +24,8 @@ public class DialogeManager : MonoBehaviour
     private bool clique;
     [HideInInspector]public bool IsOpen;
 
-    // Start is called before the first frame update
-    void Start()
+    // Awake runs before any Start, so a DialogueStart can open a dialogue on the first frame.
+    void Awake()
     {
         sentences = new Queue<string>();
         m_index = 0;
@@ -37,6 +37,7 @@ public class DialogeManager : MonoBehaviour
     public void StartDialogue (Dialogue[] dialogue)
     {
         IsOpen = true;
+        CancelInvoke("HudAndroidSetActive");
 
         animator.gameObject.SetActive(true);
         

@@ -16,6 +16,7 @@ public class OptionsMenu : MonoBehaviour
         // Activating first lets the Animator run, and on first activation Awake assigns anim
         // before it is used.
         gameObject.SetActive(true);
+        CancelInvoke("Desactive");
         anim.SetBool("Open", true);
     }
 

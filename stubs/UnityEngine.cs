@@ -182,6 +182,7 @@ namespace UnityEngine
 
         /// <summary>Calls the named method after the delay, in scaled time.</summary>
         public void Invoke(string methodName, float time) => invokes.Add((methodName, time));
+        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var c = new Coroutine { owner = this, startedFrame = Time.frameCount };

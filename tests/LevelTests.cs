@@ -194,6 +194,12 @@ public class LevelTests : Jogo
         Fase();
         var painel = new GameObject("Dialogo", typeof(Animator));
         painel.SetActive(false);
+        // The opening dialogue starts on the first frame, whichever Start comes first.
+        var gatilho = Novo("Gatilho", 0, 0, "Untagged", g => g.GetComponent<DialogueTrigger>().dialogue = new[]
+        {
+            new Dialogue { name = "Lent", sentences = new[] { "Oi", "Vamos" } },
+            new Dialogue { name = "Maine", sentences = new[] { "Sim" } },
+        }, typeof(DialogueTrigger), typeof(DialogueStart)).GetComponent<DialogueTrigger>();
         var dialogos = Novo("DialogeManager", 0, 0, "Untagged", g =>
         {
             var d = g.GetComponent<DialogeManager>();
@@ -201,12 +207,6 @@ public class LevelTests : Jogo
             d.dialogueText = new GameObject("Fala").AddComponent<Text>();
             d.animator = painel.GetComponent<Animator>();
         }, typeof(DialogeManager)).GetComponent<DialogeManager>();
-        Host.Step();
-        var gatilho = Novo("Gatilho", 0, 0, "Untagged", g => g.GetComponent<DialogueTrigger>().dialogue = new[]
-        {
-            new Dialogue { name = "Lent", sentences = new[] { "Oi", "Vamos" } },
-            new Dialogue { name = "Maine", sentences = new[] { "Sim" } },
-        }, typeof(DialogueTrigger), typeof(DialogueStart)).GetComponent<DialogueTrigger>();
         Host.Step();
         Assert.True(painel.activeSelf);
         Assert.Equal("Lent", dialogos.nameText.text);
