@@ -59,11 +59,10 @@ public class PlayServices : MonoBehaviour {
     public static void ShowLeaderboardEspecific(string leaderboard){ 
         PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboard);
     }
-     public static long GetPlayerScore(string leaderboard){
+     public static void GetPlayerScore(string leaderboard, System.Action<long> callback){
 
-        long score = 0;
-
-        // The query asks for one public all-time row centred on the local player.
+        // The query asks for one public all-time row centred on the local player. The service
+        // answers later, so the score goes to the callback.
         PlayGamesPlatform.Instance.LoadScores(
             leaderboard, 
             LeaderboardStart.PlayerCentered,
@@ -72,11 +71,9 @@ public class PlayServices : MonoBehaviour {
             LeaderboardTimeSpan.AllTime,
             (data) =>
             {
-               score = data.PlayerScore.value;
+               callback(data.PlayerScore.value);
             }
         );
-
-        return score;
     }
 	
 }

@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games (GooglePlayGames) and Unity's Social API: a local service that
 // signs in at once and keeps achievement progress, increments and leaderboard scores in memory
-// per id; the show-UI calls only log.
+// per id; loaded scores come back on the next frame, and the show-UI calls only log.
 using System;
 using System.Collections.Generic;
 
@@ -58,7 +58,7 @@ namespace GooglePlayGames
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
             scores.TryGetValue(leaderboardId, out long score);
-            callback(new LeaderboardScoreData { PlayerScore = new PlayerScore { value = score } });
+            UnityEngine.Engine.Later.Add(() => callback(new LeaderboardScoreData { PlayerScore = new PlayerScore { value = score } }));
         }
     }
 }

@@ -371,11 +371,14 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>Answers of outside services, delivered at the end of the next frame.</summary>
+        internal static readonly List<Action> Later = new List<Action>();
+
         /// <summary>Forgets every object and resets time and input, for a fresh start.</summary>
         public static void Reset()
         {
             foreach (var go in scene.ToList()) go.destroyed = true;
-            scene.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); Errors.Clear();
+            scene.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); Errors.Clear(); Later.Clear();
             Time.timeScale = 1; Time.time = 0; Time.timeSinceLevelLoad = 0; Time.deltaTime = 0; Time.frameCount = 0;
             Input.Clear();
             Application.quitRequested = false;
@@ -559,6 +562,7 @@ namespace UnityEngine
             var now = pendingDestroy.Where(d => d.remaining <= 0).ToList();
             pendingDestroy.RemoveAll(d => d.remaining <= 0);
             foreach (var d in now) DestroyNow(d.target);
+            foreach (var answer in Later.ToList()) { Later.Remove(answer); answer(); }
 
             Input.EndFrame();
         }

@@ -174,7 +174,10 @@ public class LevelTests : Jogo
         Host.Step();
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("Moedas ganhas: 80", resultado.dinheiro.text);
-        Assert.Equal(40, PlayServices.GetPlayerScore("LEADERBOARD_ID"));
+        long recorde = 0;
+        PlayServices.GetPlayerScore("LEADERBOARD_ID", s => recorde = s);
+        Host.Step();
+        Assert.Equal(40, recorde);
         int moedas = manager.moedas;
         resultado.Sair();
         Assert.Equal(40, Save.distance);

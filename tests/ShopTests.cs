@@ -182,7 +182,10 @@ public class ShopTests : Jogo
         Carregar("Fase 1");
         Carregar("StartMenu");
         Assert.Equal(passos + 40, GooglePlayGames.PlayGamesPlatform.Instance.GetSteps("ACHIEVEMENT_ID_PLACEHOLDER"));
-        Assert.Equal(321, PlayServices.GetPlayerScore("LEADERBOARD_ID"));
+        long recorde = 0;
+        PlayServices.GetPlayerScore("LEADERBOARD_ID", s => recorde = s);
+        Host.Step();
+        Assert.Equal(321, recorde);
         PlayServices.UnlockAchievement("conquista");
         Assert.Equal(100, GooglePlayGames.PlayGamesPlatform.Instance.GetProgress("conquista"));
         PlayServices.ShowAchievements();
