@@ -50,7 +50,7 @@ Console.WriteLine("Target: " + (player.selectedTarget != null ? player.selectedT
 for (int tiro = 1; inimigo != null && tiro <= 20; tiro++)
 {
     Press("Fire1");
-    Host.Step();
+    Host.Step(2);
     Bullet[] balas = UnityEngine.Object.FindObjectsOfType<Bullet>();
     Bullet bala = balas[balas.Length - 1];
     Console.WriteLine($"Shot {tiro}: bullets left {manager.balas}, damage {bala.damage:F1}, enemy life {inimigo.life:F1}");

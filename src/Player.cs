@@ -44,6 +44,7 @@ public class Player : MonoBehaviour {
     [Tooltip("O Player vai atirar?")]
     public bool atirar;
     private float shootCooldown;
+    private bool fireDown;
     [Tooltip("Posicão do tranform na arma do Lent.")]
     public Transform spawnBullet, spawnCapsule;
     public GameObject brokenHeart, fonesObject;
@@ -108,6 +109,8 @@ public class Player : MonoBehaviour {
         if (shootCooldown > 0) {
             shootCooldown -= Time.deltaTime;
         }
+        // A Fire1 press is kept for the next physics step, which may not come in this frame.
+        if (Input.GetButtonDown("Fire1")) fireDown = true;
 
         //Controladror de tempo de Dash.
         if (delayTime > 0) {
@@ -164,6 +167,10 @@ public class Player : MonoBehaviour {
 
     void FixedUpdate () {
 
+        // The kept Fire1 press counts in this physics step only.
+        bool tiro = fireDown;
+        fireDown = false;
+
         //Se não estiver vivo, não realizar as demais instruções
         if (!estaVivo)
             return;
@@ -183,7 +190,7 @@ public class Player : MonoBehaviour {
 
         } else {
 
-            if (Input.GetButtonDown("Fire1") || AndroidComandos.jumpButton.pressed) {
+            if (tiro || AndroidComandos.jumpButton.pressed) {
                 if (atirar)
                     Fire();
             }
@@ -569,7 +576,7 @@ public class Player : MonoBehaviour {
                 rd.AddForce(new Vector2(0, forcaPulo - 12), ForceMode2D.Impulse);
 
                 //Realiza o efeito sonoro dos 3 primeiros pulos
-                int sounds = Random.Range(1, 4);
+                int sounds = Random.Range(1, 5);
 
                 if (sounds == 4)
                     audioEffects.Play("Mainehehe");
@@ -863,7 +870,7 @@ public class Player : MonoBehaviour {
 
         //Finaliza o Dash no PC após detectar o clique.
         else {
-            if (Input.GetButtonUp("Fire2") && dash) {
+            if (!Input.GetButton("Fire2") && dash) {
                 DashExit();
             }
             

@@ -251,13 +251,13 @@ public class PlayerTests : Jogo
 
         manager.addicedamage = 1;
         Press("Fire1");
+        Host.Step();
         Bullet bala = Object.FindObjectOfType<Bullet>();
         Assert.Equal(11, manager.balas);
         Assert.Equal(perto.transform.position, bala.target);
         Assert.InRange(bala.damage, 2, 4);
         Assert.Equal("Ice", bala.type);
         Assert.Equal(1, SaveQuests.GetValue("ShotIce"));
-        Host.Step();
         Assert.Equal("11", Get<UnityEngine.UI.Text>("BalasTexto").text);
 
         manager.balas = 1;
