@@ -33,11 +33,11 @@ public class BonusBox : MonoBehaviour
         if (converting > 200)
             converting = bonus - 200;
 
-        // At 0, 100 or 200 the flag clears first, so reaching 100 or 200 again shows the button
-        // again.
+        // The flag clears once bonus leaves 100 or 200, so reaching 100 or 200 again shows the
+        // button again, and staying there does not.
         if (m_active)
         {
-            if (bonus == 0 || bonus == 100 || bonus == 200)
+            if (bonus != 100 && bonus != 200)
                 m_active = false;
         }
 

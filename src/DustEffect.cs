@@ -41,7 +41,7 @@ public class DustEffect : MonoBehaviour {
         int step = UnityEngine.Random.Range(1, 4);
         FindObjectOfType<AudioManager>().Play("Step" + step);
         GameObject smokeCopy = Instantiate(Smoke, spawnSmokeJump.position, Quaternion.identity) as GameObject;
-        smokeCopy.transform.localScale = new Vector3(0, 0, (tr.localScale.x / 4));
+        smokeCopy.transform.localScale = new Vector3(0.25f, 0.25f, (tr.localScale.x / 4));
         Destroy(smokeCopy, 0.8f);
     }
 

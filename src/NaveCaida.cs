@@ -51,7 +51,7 @@ public class NaveCaida : MonoBehaviour
         if (effect.status == "Ice")
         {
             charge.Play();
-            som.Play();
+            if (!som.isPlaying) som.Play();
         }
 
         // As value goes from 0 to 1, pitch rises from 3 to 4 and volume from 0.3 to 0.8.

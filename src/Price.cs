@@ -28,8 +28,8 @@ public class Price : MonoBehaviour
         info = FindObjectOfType<Description>();
         anim = GetComponent<Animator>();
         effect = GetComponent<Effect>();
-        if (price.text == "Max") button.enabled = false; 
         RefreshItem();
+        if (price.text == "Max") button.enabled = false; 
     }
 
     public void RefreshItem()
