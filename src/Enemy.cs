@@ -114,7 +114,7 @@ public class Enemy : MonoBehaviour {
 
     private void SpawnerItem(Rigidbody2D item, int qtd) {
         for (int i = 0; i < qtd; i++) {
-            Rigidbody2D moneyCopy = Instantiate(item, spawnMoedas.position, Quaternion.identity) as Rigidbody2D;
+            Rigidbody2D moneyCopy = Instantiate(item, spawnMoedas.position, Quaternion.identity);
             // Impulse x is -15 to 15 and y is 10 to 19, which scatters coins upward.
             moneyCopy.AddForce(new Vector2(UnityEngine.Random.Range(-15, 16), UnityEngine.Random.Range(10, 20)), ForceMode2D.Impulse);
         }

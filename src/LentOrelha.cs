@@ -12,7 +12,7 @@ public class LentOrelha : MonoBehaviour
 
     void Start()
     {
-        player = FindObjectOfType(typeof(Player)) as Player;
+        player = FindObjectOfType<Player>();
         positionOrigin=transform.localPosition;
     }
 

@@ -13,7 +13,7 @@ public class LentRightArm : MonoBehaviour
 
     void Start()
     {
-        player = FindObjectOfType(typeof(Player)) as Player;
+        player = FindObjectOfType<Player>();
     }
 
     void FixedUpdate()

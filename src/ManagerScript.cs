@@ -127,11 +127,11 @@ public class ManagerScript : MonoBehaviour
     }
 	void Start()
 	{ 
-		moedasBox = FindObjectOfType(typeof(MoedasBox)) as MoedasBox;
-		bonusBox = FindObjectOfType(typeof(BonusBox)) as BonusBox;
-		buster = FindObjectOfType(typeof(BusterBox)) as BusterBox;
-		shot = FindObjectOfType(typeof(ShotBox)) as ShotBox;
-		hitBox = FindObjectOfType(typeof(HitBox)) as HitBox;
+		moedasBox = FindObjectOfType<MoedasBox>();
+		bonusBox = FindObjectOfType<BonusBox>();
+		buster = FindObjectOfType<BusterBox>();
+		shot = FindObjectOfType<ShotBox>();
+		hitBox = FindObjectOfType<HitBox>();
 
 		// Filled from maxBalas before CarregarDados, so it uses the Inspector value, not the
 		// loaded upgrade.

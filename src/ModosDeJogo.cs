@@ -21,7 +21,7 @@ public class ModosDeJogo : MonoBehaviour {
 
     void Start()
     {
-        manager = FindObjectOfType(typeof(ManagerScript)) as ManagerScript;
+        manager = FindObjectOfType<ManagerScript>();
         anim = GetComponent<Animator>();
         // The file is read at the first menu of a launch; later menus keep the static values.
         if (!carregado)
