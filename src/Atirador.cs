@@ -60,7 +60,7 @@ public class Atirador : MonoBehaviour
 		// Next delay is random between half and double timeToShot; with 2, between 1 and 4
 		// seconds.
 		timeToShots = Random.Range(timeToShot / 2, timeToShot * 2);
-		GameObject shot = Instantiate(bullet, shotSpawner.position, transform.rotation);
+		Instantiate(bullet, shotSpawner.position, transform.rotation);
 	}
 
 	void Charge()
@@ -76,7 +76,6 @@ public class Atirador : MonoBehaviour
 
 	float calc_distance(float x, float y) 
 	{
-		float result = x - y;
-		return Mathf.Abs(result);	//Absoluto
+		return Mathf.Abs(x - y);	//Absoluto
 	}
 }

@@ -57,13 +57,13 @@ public class Bullet : MonoBehaviour
 
             FindObjectOfType<AudioManager>().Play("IceHit");
 
-            int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(m_particleSystem, col, m_collisionEvent);
+            ParticlePhysicsExtensions.GetCollisionEvents(m_particleSystem, col, m_collisionEvent);
             // Only the first contact point is used, giving one hit effect per callback.
             Vector3 pos = m_collisionEvent[0].intersection;
 
             if (shot != null)
             {
-                GameObject hit = Instantiate(shot.selectBullet.shotHit, pos, Quaternion.identity);
+                Instantiate(shot.selectBullet.shotHit, pos, Quaternion.identity);
             }
         }
     }

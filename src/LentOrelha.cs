@@ -37,8 +37,7 @@ public class LentOrelha : MonoBehaviour
     {
         if(!pass)
         {
-            Vector3 a=Vector3.Lerp(transform.localPosition, posistionFinish, Time.deltaTime*6);
-            transform.localPosition = a;
+            transform.localPosition = Vector3.Lerp(transform.localPosition, posistionFinish, Time.deltaTime*6);
             if(transform.localPosition==posistionFinish)
             {
                 pass=true;
@@ -46,8 +45,7 @@ public class LentOrelha : MonoBehaviour
         }
         else if(pass)
         {
-            Vector3 a=Vector3.Lerp(transform.localPosition, positionOrigin, Time.deltaTime*6);
-            transform.localPosition = a;
+            transform.localPosition = Vector3.Lerp(transform.localPosition, positionOrigin, Time.deltaTime*6);
             if(transform.localPosition==positionOrigin)
             {
                 pass=false;

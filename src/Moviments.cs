@@ -104,13 +104,11 @@ public class Moviments : MonoBehaviour
 
     float calc_distance(float x, float y)
 	{
-		float r = x - y;
-		return Mathf.Abs(r);
+		return Mathf.Abs(x - y);
 	}
 
 	float calc_distance2(float x, float y)
 	{
-		float r = x - y;
-		return r;
+		return x - y;
 	}
 }

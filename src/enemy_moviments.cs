@@ -105,9 +105,7 @@ public class enemy_moviments : MonoBehaviour {
 
     float calc_distance(float x, float y) {
 
-        float diferenca = x - y;
-
-        return Mathf.Abs(diferenca);
+        return Mathf.Abs(x - y);
 
 
     }
@@ -117,9 +115,7 @@ public class enemy_moviments : MonoBehaviour {
     /// </summary>
     float calc_distance2(float x, float y) {
 
-        float diferenca = x - y;
-
-        return diferenca;
+        return x - y;
 
 
     }
