@@ -42,7 +42,7 @@ public class BonusBox : MonoBehaviour
         }
 
         if (bonus == 100 || bonus == 200)
-            if (!m_active && !m_active)
+            if (!m_active)
             {
                 m_active = true;
                 button.SetActive(true);

@@ -45,7 +45,7 @@ public class Price : MonoBehaviour
         levelText.text = level.ToString() + "/" + prices.Length.ToString();
 
         info.Refresh(titulo, description, price.text, level , prices.Length);
-        button.enabled = price.text == "Max" ? false : true; 
+        button.enabled = price.text != "Max";
     }
 
 
