@@ -33,30 +33,30 @@ public class Recompensa : MonoBehaviour
 
         else
         {
-            int man = UnityEngine.Random.Range(1,100);
-            if(man > 10 && man < 30)
+            int sorteio = UnityEngine.Random.Range(1,100);
+            if(sorteio > 10 && sorteio < 30)
             {
                 valor = UnityEngine.Random.Range( 10 , 50);
                 Definir("Orb" , "+ " + valor.ToString() , sprites[1]);
             }
             
-            else if(man > 30 && man < 32) Definir("Rubi" , "+ 1" , sprites[2]);
+            else if(sorteio > 30 && sorteio < 32) Definir("Rubi" , "+ 1" , sprites[2]);
 
-            else if(man > 32 && man < 38) Definir("Gatinho" , "+ 1" , sprites[3]);
+            else if(sorteio > 32 && sorteio < 38) Definir("Gatinho" , "+ 1" , sprites[3]);
 
-            else if(man > 40 && man < 50) Definir("Vida" , "+ 1" , sprites[4]);
+            else if(sorteio > 40 && sorteio < 50) Definir("Vida" , "+ 1" , sprites[4]);
 
-            else if(man > 50 && man < 55)
+            else if(sorteio > 50 && sorteio < 55)
             {
                 Definir("Infinity" , "tiros infinitos" , sprites[6]);
                 info.text = "Ual, sem limite de balas por alguns segundos! É disso que eu preciso.";
             }
-            else if(man > 55 && man < 60)
+            else if(sorteio > 55 && sorteio < 60)
             {
                 Definir("Clique" , "1 clique" , sprites[7]);
                 info.text = "Segure o SHOT para atirar sem parar por alguns segundos.";
             }
-            else if(man > 60 && man < 65)
+            else if(sorteio > 60 && sorteio < 65)
             {
                 Definir("VidaExtra" , "vida extra" , sprites[8]);
                 info.text = "Use para Lent lançar corações extras durante alguns segundos.";

@@ -16,8 +16,8 @@ public class Return : MonoBehaviour
             {
                 // Under 250 m the last three maps are excluded. Index 0 is never chosen because it
                 // is the section being hidden.
-                int m = FindObjectOfType<Distance>().distance < 250 ? 3 : 0;
-                random = Random.Range(1, mapas.Length-m);
+                int excluidos = FindObjectOfType<Distance>().distance < 250 ? 3 : 0;
+                random = Random.Range(1, mapas.Length-excluidos);
             }catch
             {
                 Debug.Log("Distance Box não foi encontrado");

@@ -38,17 +38,17 @@ public class enemy_moviments : MonoBehaviour {
     void FixedUpdate() {
 
 
-        float dst = distance == 0 ? 0 : calc_distance(transform.position.x, target.position.x);
-        float dst2 = distance == 0 ? 0 : calc_distance(transform.position.y, target.position.y);
+        float distX = distance == 0 ? 0 : calc_distance(transform.position.x, target.position.x);
+        float distY = distance == 0 ? 0 : calc_distance(transform.position.y, target.position.y);
 
-        bool p = false;
+        bool todos = false;
 
         // && binds before ||, so this needs both gaps within distance, or distance equal to 0.
-        if (dst <= distance && dst2 <= distance || distance == 0) {
-            p = true;
+        if (distX <= distance && distY <= distance || distance == 0) {
+            todos = true;
         }
 
-        if (!p) { return; }
+        if (!todos) { return; }
 
         // velocity is the SmoothDamp smooth time, so tripling it slows the enemy. It compounds
         // every step while iced and returns to velOriginal afterwards. Facing does not update
