@@ -296,85 +296,83 @@ public class ManagerScript : MonoBehaviour
 			}
 		}
 		// Applies the file's values, or the launch values when there is no file.
+		Save.fase=data.fase;
+		Save.moedas=data.moedas;
+		Save.bonus=data.bonus;
+		Save.maxVida=data.maxVida;
+		Save.yellowHeart=data.yellowHeart;
+		Save.rubi=data.rubi;
+		// Zeroed so a quest bonus is not added again by CarregarDados.
+		Save.questBonus=0;
+		Save.sensitivity = data.sensitivity;
+		Save.tempo = data.tempo;
+
+		Buy.maxBalas = data.maxBalas;
+		Buy.recarregarBalas = data.recarregarBalas;
+		Buy.dashCooldown =data.dashCooldown;
+		Buy.dashPressTime = data.dashPressTime;
+		Buy.framerate = data.framerate;
+		Buy.addfiredamage = data.addfiredamage;
+		Buy.addicedamage = data.addicedamage;
+
+		Buy.fireMaxBullet = data.fireMaxBullet;
+		Buy.iceMaxBullet = data.iceMaxBullet;
+		Buy.icechance = data.icechance;
+		Buy.firechance = data.firechance;
+
+		Buy.dashninja = data.dashninja;
+		Buy.radiuscollect = data.radiuscollect;
+
+		Buy.especialbar = data.especialbar;
+		Buy.especialtime = data.especialtime;
+
+		Buy.clique = data.clique;
+
+		Buy.levelList1.Clear();
+		Buy.levelList2.Clear();
+		Buy.levelList3.Clear();
+
+		foreach (KeyValuePair<int, int> dataSave in data.levelList1)
 		{
-			Save.fase=data.fase;
-			Save.moedas=data.moedas;
-			Save.bonus=data.bonus;
-			Save.maxVida=data.maxVida;
-			Save.yellowHeart=data.yellowHeart;
-			Save.rubi=data.rubi;
-			// Zeroed so a quest bonus is not added again by CarregarDados.
-			Save.questBonus=0;
-			Save.sensitivity = data.sensitivity;
-			Save.tempo = data.tempo;
-
-			Buy.maxBalas = data.maxBalas;
-			Buy.recarregarBalas = data.recarregarBalas;
-			Buy.dashCooldown =data.dashCooldown;
-			Buy.dashPressTime = data.dashPressTime;
-			Buy.framerate = data.framerate;
-			Buy.addfiredamage = data.addfiredamage;
-			Buy.addicedamage = data.addicedamage;
-
-			Buy.fireMaxBullet = data.fireMaxBullet;
-			Buy.iceMaxBullet = data.iceMaxBullet;
-			Buy.icechance = data.icechance;
-			Buy.firechance = data.firechance;
-
-			Buy.dashninja = data.dashninja;
-			Buy.radiuscollect = data.radiuscollect;
-
-			Buy.especialbar = data.especialbar;
-			Buy.especialtime = data.especialtime;
-
-			Buy.clique = data.clique;
-
-			Buy.levelList1.Clear();
-			Buy.levelList2.Clear();
-			Buy.levelList3.Clear();
-
-			foreach (KeyValuePair<int, int> dataSave in data.levelList1)
-			{
-				Buy.levelList1.Add(dataSave.Key, dataSave.Value);
-			}
-			foreach (KeyValuePair<int, int> dataSave in data.levelList2)
-			{
-				Buy.levelList2.Add(dataSave.Key, dataSave.Value);
-			}
-			foreach (KeyValuePair<int, int> dataSave in data.levelList3)
-			{
-				Buy.levelList3.Add(dataSave.Key, dataSave.Value);
-			}
-			
-			Buy.busters.Clear();
-			foreach (int dataSave in data.busters)
-			{
-			    Buy.busters.Add(dataSave);
-			}
-			
-			SaveQuests.valores.Clear();
-			foreach (KeyValuePair<string, int> dataSave in data.quests)
-			{
-				SaveQuests.valores.Add(dataSave.Key, dataSave.Value);
-			}
-			
-			SaveQuests.concluidas.Clear();
-			foreach (int dataSave in data.concluidas)
-			{
-				SaveQuests.concluidas.Add(dataSave);
-			}
-			try
-			{
-			    // Objetivos reruns its Start to pick up the loaded quests.
-			    FindObjectOfType<Objetivos>().Start();
-			}
-			catch
-			{
-			    Debug.Log("Objetivos não foi encontrado.");
-			}
-			// Copies the freshly loaded static state into this instance.
-			CarregarDados();
+			Buy.levelList1.Add(dataSave.Key, dataSave.Value);
 		}
+		foreach (KeyValuePair<int, int> dataSave in data.levelList2)
+		{
+			Buy.levelList2.Add(dataSave.Key, dataSave.Value);
+		}
+		foreach (KeyValuePair<int, int> dataSave in data.levelList3)
+		{
+			Buy.levelList3.Add(dataSave.Key, dataSave.Value);
+		}
+		
+		Buy.busters.Clear();
+		foreach (int dataSave in data.busters)
+		{
+		    Buy.busters.Add(dataSave);
+		}
+		
+		SaveQuests.valores.Clear();
+		foreach (KeyValuePair<string, int> dataSave in data.quests)
+		{
+			SaveQuests.valores.Add(dataSave.Key, dataSave.Value);
+		}
+		
+		SaveQuests.concluidas.Clear();
+		foreach (int dataSave in data.concluidas)
+		{
+			SaveQuests.concluidas.Add(dataSave);
+		}
+		try
+		{
+		    // Objetivos reruns its Start to pick up the loaded quests.
+		    FindObjectOfType<Objetivos>().Start();
+		}
+		catch
+		{
+		    Debug.Log("Objetivos não foi encontrado.");
+		}
+		// Copies the freshly loaded static state into this instance.
+		CarregarDados();
 	}
 	public void DeleteSave()
 	{
